@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class CamRotation : MonoBehaviour {
+
+	//modeling eulerAngles cam mode
+	float timer;
+	public float offset;
+	public bool isActive;
+	float ry;
+	// Use this for initialization
+	void Start()
+	{
+		ry = Random.Range(0f,100f);
+	}
+	// Update is called once per frame
+	void Update () {
+		if(isActive)
+		{
+			timer = Time.time*.4f;
+			// Swings about 17 degrees either side of offset; ry gives each camera its own phase.
+			transform.rotation = Quaternion.Euler(new Vector3(transform.rotation.x,17 * Mathf.Sin(timer+ry)+offset,transform.rotation.z));
+		}
+	}
+}
