@@ -72,7 +72,7 @@ public class Transform : Component {
 		get { return parent == null ? localRotation : parent.rotation * localRotation; }
 		set { localRotation = parent == null ? value : Quaternion.Inverse(parent.rotation) * value; }
 	}
-	public Vector3 right{get{return rotation * new Vector3(1, 0, 0);}}
+	public Vector3 right{get{return rotation * Vector3.right;}}
 	public Vector3 up{get{return rotation * new Vector3(0, 1, 0);}}
 	// Keeps the world pose, as the engine does.
 	public void SetParent(Transform p)
