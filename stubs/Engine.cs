@@ -46,8 +46,8 @@ public class GameObject : Object {
 	}
 	public void SendMessage(string methodName, object value)
 	{
-		foreach (Component c in components)
-			c.GetType().GetMethod(methodName, MonoBehaviour.flags)?.Invoke(c, new[] { value });
+		foreach (MonoBehaviour b in components.OfType<MonoBehaviour>())
+			b.Call(methodName, value);
 	}
 	public static GameObject Find(string name) { return all.Find(g => g.name == name); }
 }
@@ -257,7 +257,7 @@ public static class Physics {
 }
 
 public class MonoBehaviour : Component {
-	internal const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+	const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 	internal bool awoken, started;
 	List<Routine> routines = new List<Routine>();
 	class Routine {
@@ -336,16 +336,11 @@ public static class PlayerLoop {
 				now.Add((a, b));
 				if (!touching.Contains((a, b)))
 				{
-					Enter(a, b);
-					Enter(b, a);
+					a.SendMessage("OnTriggerEnter", b);
+					b.SendMessage("OnTriggerEnter", a);
 				}
 			}
 		touching = now;
-	}
-	static void Enter(Collider self, Collider other)
-	{
-		foreach (MonoBehaviour b in self.gameObject.components.OfType<MonoBehaviour>())
-			b.Call("OnTriggerEnter", other);
 	}
 }
 }
