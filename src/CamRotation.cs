@@ -18,7 +18,7 @@ public class CamRotation : MonoBehaviour {
 		{
 			timer = Time.time*.4f;
 			// Swings about 17 degrees either side of offset; ry gives each camera its own phase.
-			transform.rotation = Quaternion.Euler(new Vector3(transform.rotation.x,17 * Mathf.Sin(timer+ry)+offset,transform.rotation.z));
+			transform.rotation = Quaternion.Euler(new Vector3(transform.rotation.eulerAngles.x,17 * Mathf.Sin(timer+ry)+offset,transform.rotation.eulerAngles.z));
 		}
 	}
 }

@@ -39,8 +39,11 @@ public class GameTests : Play {
 		float[] yaws = Enumerable.Range(0, 8).Select(i => { Do("wait 1"); return cam.rotation.eulerAngles.y; }).ToArray();
 		Assert.All(yaws, y => Assert.InRange(y, 180 - 17.01f, 180 + 17.01f));
 		Assert.True(yaws.Max() - yaws.Min() > 5);
-		Do("click GameController.SwitchCamera 3");
+		Find("Camera 3").transform.rotation = Quaternion.Euler(10, 0, 5);
+		Do("click GameController.SwitchCamera 3", "wait 1");
 		Assert.Equal(Find("Camera 3").transform.position, cam.position);
+		Assert.Equal(10, Angles("Camera 3").x, 2);
+		Assert.Equal(5, Angles("Camera 3").z, 2);
 		Do("click GameController.ExitCameraMode");
 		Assert.Equal("Player View", cam.parent.name);
 		Assert.False(Get<CamRotation>("Camera 3").isActive);
