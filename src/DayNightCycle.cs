@@ -41,9 +41,9 @@ public class DayNightCycle : MonoBehaviour {
 		}
 		currentTime = TimeSpan.FromSeconds(time);
 		// Hours and minutes are the first two fields of the TimeSpan text, so seconds are dropped.
-		string[] z = currentTime.ToString().Split(':');
+		string[] timeParts = currentTime.ToString().Split(':');
 
-		timeText.text = z[0]+":"+z[1];
+		timeText.text = timeParts[0]+":"+timeParts[1];
 	}
 	IEnumerator ChangeNight()
 	{

@@ -43,9 +43,9 @@ public class NightSystem : MonoBehaviour {
 			StartCoroutine(ChangeNight());
 		}
 		currentTime = TimeSpan.FromSeconds(time);
-		string[] z = currentTime.ToString().Split(':');
+		string[] timeParts = currentTime.ToString().Split(':');
 
-		timeText.text = z[0]+":"+z[1];
+		timeText.text = timeParts[0]+":"+timeParts[1];
 	}
 	//switch night
 	IEnumerator ChangeNight()
