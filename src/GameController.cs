@@ -161,9 +161,9 @@ public class GameController : MonoBehaviour {
 		panelPause.SetActive(false);
 	}
 	//reset bots
-	public void ResetBotPosition (int index) {
-		// Enables and places the first index bots; the rest keep their current state.
-		for (int i = 0; i < index; i++) {
+	public void ResetBotPosition (int botCount) {
+		// Enables and places the first botCount bots; the rest keep their current state.
+		for (int i = 0; i < botCount; i++) {
 			bots[i].gameObject.SetActive(true);
 			bots[i].position = startPoints[i].position;
 		}
